@@ -52,6 +52,12 @@ namespace UnityEngine
 			for (int n = (int)Math.Round(seconds / FrameTime); n > 0 && !HasQuit; n--) Frame();
 		}
 
+		// Whether a sound of that clip's name is playing anywhere.
+		public static bool Playing(string clip)
+		{
+			return objects.SelectMany(g => g.GetComponents<AudioSource>()).Any(s => !s.destroyed && s.clip != null && s.clip.name == clip && s.isPlaying);
+		}
+
 		public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
 		public static void PressKey(KeyCode key) { input += () => Input.keys.Add(key); }
 
