@@ -18,8 +18,7 @@ public class GAMEMANAGER_4 : MonoBehaviour {
 	public GameObject loseScreen;
 	
 	/// <summary>
-	/// These flags are public and are only read here, so something outside this class must set
-	/// them.
+	/// Set by GAMEMANAGER_4_Caio (through its gameV1) from Caio's triggers.
 	/// </summary>
 	public bool inBlockWin;
 	public bool inBlockVisible;

@@ -3,6 +3,7 @@ using UnityEngine;
 public class GAMEMANAGER_4_Caio : MonoBehaviour {
 	
 	public GAMEMANAGER_4V2 game;	
+	public GAMEMANAGER_4 gameV1;
 	
 	// Use this for initialization
 	void Start ()
@@ -17,15 +18,18 @@ public class GAMEMANAGER_4_Caio : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only sets flags; GAMEMANAGER_4V2 decides win or lose each frame from them.
+	/// Only sets flags; GAMEMANAGER_4V2, or GAMEMANAGER_4 through gameV1, decides win or lose each
+	/// frame from them.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D objectHit)
 	{
 		if(objectHit.gameObject.tag == "BlockWin"){
-			game.inBlockWin = true;
+			if(game) game.inBlockWin = true;
+			if(gameV1) gameV1.inBlockWin = true;
 		}
 		if(objectHit.gameObject.tag == "BlockVisible"){
-			game.inBlockVisible = true;
+			if(game) game.inBlockVisible = true;
+			if(gameV1) gameV1.inBlockVisible = true;
 		}
 	}
 	
@@ -36,11 +40,13 @@ public class GAMEMANAGER_4_Caio : MonoBehaviour {
 	{
 		if(objectHit.gameObject.tag == "BlockWin")
 		{
-			game.inBlockWin = false;
+			if(game) game.inBlockWin = false;
+			if(gameV1) gameV1.inBlockWin = false;
 		}
 		if(objectHit.gameObject.tag == "BlockVisible")
 		{
-			game.inBlockVisible = false;
+			if(game) game.inBlockVisible = false;
+			if(gameV1) gameV1.inBlockVisible = false;
 		}
 	}
 	
