@@ -133,6 +133,13 @@ public class BookFlowTests : World
 		Assert.Equal(0f, Fader.Instance.value);
 		Assert.True(kept.gameObject);
 		Assert.False(copy.gameObject);
+		Object.Destroy(kept.gameObject);
+		Host.RegisterLevel("c", () => Add<EveryScene>(Go("every")));
+		Host.LoadLevel("c");
+		StringWriter log = new StringWriter();
+		System.Console.SetOut(log);
+		Host.Run(0.1f);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
