@@ -38,9 +38,9 @@ public class UILabel : UIWidget
 	// position and its middle on the label's y.
 	public string GetWordAtPosition(Vector3 worldPos)
 	{
-		float cell = height / 2f / Camera.PixelsPerUnit, half = height / 2f / Camera.PixelsPerUnit;
+		float cell = height / 2f / Camera.PixelsPerUnit;
 		Vector3 p = transform.position;
-		if (worldPos.y < p.y - half || worldPos.y > p.y + half || worldPos.x < p.x) return null;
+		if (worldPos.y < p.y - cell || worldPos.y > p.y + cell || worldPos.x < p.x) return null;
 		int i = (int)((worldPos.x - p.x) / cell);
 		if (i >= text.Length || text[i] == ' ') return null;
 		int s = text.LastIndexOf(' ', i) + 1, e = text.IndexOf(' ', i);
@@ -198,6 +198,6 @@ public static class NGUITools
 	// The first enabled camera whose culling mask holds the layer.
 	public static Camera FindCameraForLayer(int layer)
 	{
-		return Host.objects.Where(g => !g.destroyed && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled && (c.cullingMask & (1 << layer)) != 0);
+		return Host.Active.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled && (c.cullingMask & (1 << layer)) != 0);
 	}
 }

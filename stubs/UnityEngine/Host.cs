@@ -12,6 +12,8 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 1f / 60f;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
+		// The live objects that are active in the hierarchy, which is all the engine's lookups see.
+		internal static IEnumerable<GameObject> Active { get { return objects.Where(g => !g.destroyed && g.activeInHierarchy); } }
 		static readonly List<(MonoBehaviour who, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(Object what, double due)> destroys = new List<(Object, double)>();
@@ -89,13 +91,12 @@ namespace UnityEngine
 		// The collider under a screen point nearest the camera; on a tie the one made last.
 		static GameObject Under(Vector3 screen)
 		{
-			Vector3 c = Camera.main ? Camera.main.transform.position : Vector3.zero;
-			Vector3 w = new Vector3(c.x + (screen.x - 640f) / Camera.PixelsPerUnit, c.y + (screen.y - 360f) / Camera.PixelsPerUnit, 0);
+			Vector3 w = Camera.ToWorld(Camera.main ? Camera.main.transform.position : Vector3.zero, screen);
 			GameObject best = null; float bestZ = float.MaxValue;
-			foreach (GameObject g in objects.ToList())
+			foreach (GameObject g in Active.ToList())
 				foreach (Bounds b in g.components.OfType<Collider>().Where(k => k.enabled).Select(k => k.bounds)
 					.Concat(g.components.OfType<Collider2D>().Where(k => k.enabled).Select(k => k.bounds)))
-					if (g.activeInHierarchy && !g.destroyed && b.min.x <= w.x && w.x <= b.max.x && b.min.y <= w.y && w.y <= b.max.y && b.center.z <= bestZ)
+					if (b.min.x <= w.x && w.x <= b.max.x && b.min.y <= w.y && w.y <= b.max.y && b.center.z <= bestZ)
 					{ best = g; bestZ = b.center.z; }
 			return best;
 		}
@@ -264,14 +265,13 @@ namespace UnityEngine
 		// Bodies fall; overlapping 2D colliders send trigger or collision messages to both objects.
 		static void Physics2DStep()
 		{
-			foreach (Rigidbody2D b in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList())
+			foreach (Rigidbody2D b in Active.SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList())
 				if (!b.isKinematic)
 				{
 					b.velocity.y -= 9.81f * b.gravityScale * FrameTime;
 					b.transform.position += (Vector3)(b.velocity * FrameTime);
 				}
-			List<Collider2D> all = objects.Where(g => g.activeInHierarchy && !g.destroyed)
-				.SelectMany(g => g.GetComponents<Collider2D>()).Where(k => k.enabled && !k.destroyed).ToList();
+			List<Collider2D> all = Active.SelectMany(g => g.GetComponents<Collider2D>()).Where(k => k.enabled && !k.destroyed).ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)

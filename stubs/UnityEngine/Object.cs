@@ -77,8 +77,8 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() { return Host.Tree(this).SelectMany(g => g.components.OfType<T>()).ToArray(); }
 		public void SendMessage(string methodName) { Host.Send(this, methodName, null); }
 
-		public static GameObject Find(string name) { return Host.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name); }
-		public static GameObject FindGameObjectWithTag(string tag) { return Host.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag); }
+		public static GameObject Find(string name) { return Host.Active.FirstOrDefault(g => g.name == name); }
+		public static GameObject FindGameObjectWithTag(string tag) { return Host.Active.FirstOrDefault(g => g.tag == tag); }
 	}
 
 	public class Component : Object

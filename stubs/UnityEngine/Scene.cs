@@ -12,12 +12,13 @@ namespace UnityEngine
 
 		public static Camera main
 		{
-			get { return Host.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled); }
+			get { return Host.Active.Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled); }
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 p)
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return ToWorld(transform.position, p); }
+
+		internal static Vector3 ToWorld(Vector3 c, Vector3 p)
 		{
-			Vector3 c = transform.position;
 			return new Vector3(c.x + (p.x - 640f) / PixelsPerUnit, c.y + (p.y - 360f) / PixelsPerUnit, c.z + p.z);
 		}
 
@@ -39,7 +40,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit)
 		{
 			hit = new RaycastHit();
-			foreach (BoxCollider c in Host.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.GetComponents<BoxCollider>())
+			foreach (BoxCollider c in Host.Active.SelectMany(g => g.GetComponents<BoxCollider>())
 				.Where(c => c.enabled).OrderBy(c => c.bounds.min.z))
 			{
 				Bounds b = c.bounds;
