@@ -80,7 +80,7 @@ public class UISpriteAnimation : MonoBehaviour
 
 	public void Play() { playing = true; step = 1; }
 	public void Pause() { playing = false; }
-	public void Reverse() { playing = true; step = -1; }
+	public void Reverse() { playing = true; step = -1; if (index < 0) index = frames.Count - 1; }
 	public void ResetToBeginning()
 	{
 		playing = true; step = 1; index = 0; delta = 0f;
@@ -96,7 +96,8 @@ public class UISpriteAnimation : MonoBehaviour
 			if (next < 0 || next >= frames.Count)
 			{
 				if (loop) next = step > 0 ? 0 : frames.Count - 1;
-				else { playing = false; next = index; }
+				// A one-shot stops on its end frame; going forward, its counter wraps so Play starts it over.
+				else { playing = false; if (step > 0) index = -1; continue; }
 			}
 			index = next;
 			Show();

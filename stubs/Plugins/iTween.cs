@@ -39,12 +39,17 @@ public class iTween : MonoBehaviour
 		if (args.ContainsKey("easetype")) t.ease = (EaseType)args["easetype"];
 	}
 
-	// Starts from where the object is once the delay is over, and ends exactly on the target.
+	// Starts from where the object is once the delay is over, ending a running tween of its kind there,
+	// and ends exactly on the target.
 	void Update()
 	{
 		elapsed += Time.deltaTime;
 		if (elapsed < delay) return;
-		if (!begun) { begun = true; from = scale ? transform.localScale : transform.position; }
+		if (!begun)
+		{
+			begun = true; from = scale ? transform.localScale : transform.position;
+			foreach (iTween o in GetComponents<iTween>()) if (o != this && o.begun && o.scale == scale) { o.enabled = false; Destroy(o); }
+		}
 		float t = time <= 0f ? 1f : Mathf.Clamp((elapsed - delay) / time, 0f, 1f);
 		Vector3 v = t >= 1f ? target : from + (target - from) * Ease(t);
 		if (scale) transform.localScale = v; else transform.position = v;

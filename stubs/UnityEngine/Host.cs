@@ -67,18 +67,27 @@ namespace UnityEngine
 		public static void Tap(GameObject target) { Vector3 p = ToScreen(target.transform.position); Pointer(p, target, 0, p); }
 		public static void Drag(Vector2 from, Vector2 to, int frames = 10) { Pointer(from, null, frames, to); }
 
-		// Press, OnMouseDrag each frame of a drag, then release a frame later; a tap also clicks.
+		// Press, OnMouseDrag each frame of a drag, then release a frame later, to the nearest 3D and the
+		// nearest 2D collider under the pointer; a tap also clicks the nearest of all.
 		static void Pointer(Vector3 from, GameObject target, int dragFrames, Vector3 to)
 		{
-			input += () => { Input.mousePosition = from; target = target ?? Under(from); Input.down = true; Send(target, "OnMouseDown", null); };
+			GameObject[] hit = null;
+			Action<string> send = m => { foreach (GameObject g in hit) Send(g, m, null); };
+			input += () =>
+			{
+				Input.mousePosition = from; Input.down = true;
+				hit = target ? new[] { target } : new[] { Under(from, true, false), Under(from, false, true) }.Where(g => g).Distinct().ToArray();
+				target = target ?? Under(from, true, true);
+				send("OnMouseDown");
+			};
 			Frame();
 			for (int i = 1; i <= dragFrames; i++)
 			{
 				Vector3 p = from + (to - from) * (i / (float)dragFrames);
-				input += () => { Input.mousePosition = p; Send(target, "OnMouseDrag", null); };
+				input += () => { Input.mousePosition = p; send("OnMouseDrag"); };
 				Frame();
 			}
-			input += () => { Input.up = true; Send(target, "OnMouseUp", null); if (dragFrames == 0) Send(target, "OnClick", null); };
+			input += () => { Input.up = true; send("OnMouseUp"); if (dragFrames == 0) Send(target, "OnClick", null); };
 			Frame();
 		}
 
@@ -88,14 +97,14 @@ namespace UnityEngine
 			return new Vector3((world.x - c.x) * Camera.PixelsPerUnit + 640f, (world.y - c.y) * Camera.PixelsPerUnit + 360f, world.z - c.z);
 		}
 
-		// The collider under a screen point nearest the camera; on a tie the one made last.
-		static GameObject Under(Vector3 screen)
+		// The collider of the kinds asked under a screen point nearest the camera; on a tie the one made last.
+		static GameObject Under(Vector3 screen, bool threeD, bool twoD)
 		{
 			Vector3 w = Camera.ToWorld(Camera.main ? Camera.main.transform.position : Vector3.zero, screen);
 			GameObject best = null; float bestZ = float.MaxValue;
 			foreach (GameObject g in Active.ToList())
-				foreach (Bounds b in g.components.OfType<Collider>().Where(k => k.enabled).Select(k => k.bounds)
-					.Concat(g.components.OfType<Collider2D>().Where(k => k.enabled).Select(k => k.bounds)))
+				foreach (Bounds b in g.components.OfType<Collider>().Where(k => threeD && k.enabled).Select(k => k.bounds)
+					.Concat(g.components.OfType<Collider2D>().Where(k => twoD && k.enabled).Select(k => k.bounds)))
 					if (b.min.x <= w.x && w.x <= b.max.x && b.min.y <= w.y && w.y <= b.max.y && b.center.z <= bestZ)
 					{ best = g; bestZ = b.center.z; }
 			return best;

@@ -75,7 +75,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return Host.Tree(this).SelectMany(g => g.components.OfType<T>()).ToArray(); }
-		public void SendMessage(string methodName) { Host.Send(this, methodName, null); }
 
 		public static GameObject Find(string name) { return Host.Active.FirstOrDefault(g => g.name == name); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Host.Active.FirstOrDefault(g => g.tag == tag); }

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -64,10 +64,10 @@ namespace UnityEngine
 			Console.WriteLine("OpenURL: " + url);
 		}
 
-		public static void Quit() { Host.HasQuit = true; }
+		public static void Quit() { Host.HasQuit = true; PlayerPrefs.Save(); }
 	}
 
-	// Values last for the run; Save writes them to the file named at Host.Reset.
+	// Values last for the run; Save, or quitting, writes them to the file named at Host.Reset.
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, string> values = new Dictionary<string, string>();
@@ -77,9 +77,8 @@ namespace UnityEngine
 		{
 			file = path;
 			values.Clear();
-			if (File.Exists(path))
-				foreach (string line in File.ReadAllLines(path).Where(l => l.Contains('\t')))
-					values[line.Substring(0, line.IndexOf('\t'))] = line.Substring(line.IndexOf('\t') + 1);
+			if (File.Exists(path) && new FileInfo(path).Length > 0)
+				foreach (var p in JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path))) values[p.Key] = p.Value;
 		}
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
@@ -88,6 +87,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value.ToString(); }
 		public static string GetString(string key) { return values.TryGetValue(key, out string v) ? v : ""; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static void Save() { File.WriteAllLines(file, values.Select(p => p.Key + "\t" + p.Value)); }
+		public static void Save() { File.WriteAllText(file, JsonSerializer.Serialize(values)); }
 	}
 }
