@@ -15,7 +15,7 @@ public class AnimationTests : World
 	[Fact]
 	public void TapsPlayPausedAnimations()
 	{
-		UISpriteAnimation a = Anim("a"), once = Anim("once"), later = Anim("later");
+		UISpriteAnimation a = Anim("a", false), once = Anim("once"), later = Anim("later");
 		Add<AnimateOnClick>(a.gameObject, x => { x.spriteToAnimate = a; x.pingPong = true; });
 		Add<AnimateOnceOnClick>(once.gameObject, x => x.spriteToAnimate = once);
 		GameObject delay = Go("delay");
@@ -24,10 +24,12 @@ public class AnimationTests : World
 		Assert.False(a.isPlaying || once.isPlaying || later.isPlaying);
 		Assert.Equal("f1", Shown(a));
 		Host.Tap(a.gameObject);
-		Host.Run(0.05f);
+		Host.Run(0.1f);
+		Assert.False(a.isPlaying);
 		Assert.Equal("f3", Shown(a));
 		Host.Tap(a.gameObject);
-		Assert.Equal("f2", Shown(a));
+		Host.Run(0.1f);
+		Assert.Equal("f1", Shown(a));
 		Host.Tap(once.gameObject);
 		Assert.True(once.isPlaying);
 		once.Pause();
@@ -131,6 +133,7 @@ public class AnimationTests : World
 		Assert.False(ranged.isPlaying);
 		Host.Run(1f);
 		Assert.True(ranged.isPlaying);
+		Assert.Equal("f2", Shown(every));
 		handler.justStop();
 		Assert.False(held.isPlaying);
 	}

@@ -45,6 +45,14 @@ public class BookFlowTests : World
 		Assert.False(MadLevelProfile.IsCompleted("p2"));
 		DataManager.beatCurrentLevel("p2");
 		Assert.True(MadLevelProfile.IsCompleted("p2"));
+		PlayerPrefs.Save();
+		Restart();
+		Host.RegisterLevel("p1", () => { });
+		Host.RegisterLevel("p2", () => arrows = new[] { Arrow("p1", locked: true) });
+		Host.LoadLevel("p2");
+		Host.Run(0.1f);
+		Host.Tap(arrows[0]);
+		Assert.Equal("p1", Host.LevelName);
 	}
 
 	void Title()
@@ -81,6 +89,11 @@ public class BookFlowTests : World
 		Globals.readToMe = 1;
 		Host.LoadLevel("Title");
 		Host.Run(0.1f);
+		Assert.Equal("btn_narration_off", Book.Narration.GetComponent<UISprite>().spriteName);
+		Host.PressKey(KeyCode.Escape);
+		Host.Frame();
+		Restart();
+		Title();
 		Assert.Equal("btn_narration_off", Book.Narration.GetComponent<UISprite>().spriteName);
 	}
 

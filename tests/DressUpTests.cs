@@ -54,6 +54,8 @@ public class DressUpTests : World
 	{
 		Base();
 		Cam();
+		GameObject manager = Go("GameManager", tag: "GameManager");
+		Add<BoxCollider>(manager, c => c.size = new Vector3(0.2f, 0.2f, 1));
 		GameObject[] floor = new GameObject[8], onCaio = new GameObject[8], blocks = new GameObject[8];
 		for (int i = 0; i < 8; i++)
 		{
@@ -64,8 +66,6 @@ public class DressUpTests : World
 		Add<TweenAlpha>(floor[0], t => t.to = 0);
 		Add<SpriteRenderer>(onCaio[4]);
 		Sprite maskFinal = new Sprite();
-		GameObject manager = Go("GameManager", tag: "GameManager");
-		Add<BoxCollider>(manager, c => c.size = new Vector3(0.2f, 0.2f, 1));
 		Add<UIPanel>(win);
 		Add<GAMEMANAGER_5V2>(manager, m =>
 		{

@@ -20,9 +20,9 @@ public class InterfaceTests : World
 		Assert.True(Host.Playing("two") && !Host.Playing("one"));
 	}
 
-	static void Tween(GameObject g, string name, float y)
+	static void Tween(GameObject g, string name, float y, float time)
 	{
-		Add<iTweenEvent>(g, e => { e.tweenName = name; e.values = iTween.Hash("position", new Vector3(0, y, 0), "time", 0.2f); });
+		Add<iTweenEvent>(g, e => { e.tweenName = name; e.values = iTween.Hash("position", new Vector3(0, y, 0), "time", time); });
 	}
 
 	[Fact]
@@ -39,11 +39,11 @@ public class InterfaceTests : World
 		Assert.Equal(2f, scaled.transform.localScale.x);
 
 		GameObject panel = Go("panel", 0, 0.5f), toggle = Go("toggle"), replay = Go("replay");
-		Tween(panel, "hide", -1f); Tween(panel, "show", 1f);
+		Tween(panel, "hide", -1f, 0.5f); Tween(panel, "show", 1f, 0.2f);
 		foreach (GameObject b in new[] { toggle, replay }) { Sprite(b, ""); Add<UIButton>(b); }
 		Add<nguiPlayTweenClick>(toggle, n => { n.obj = panel; n.tweenName = "hide"; n.tweenName2 = "show"; n.isToggleAnim = n.toggleTexture = true; n.mySprite = toggle.GetComponent<UISprite>(); });
 		Add<nguiPlayTweenClick>(replay, n => { n.obj = panel; n.tweenName = "hide"; });
-		Host.Run(0.3f);
+		Host.Run(0.6f);
 		Assert.Equal(-1f, panel.transform.position.y);
 		Assert.Equal("btn_hide", toggle.GetComponent<UIButton>().normalSprite);
 		Host.Tap(toggle);
@@ -51,12 +51,14 @@ public class InterfaceTests : World
 		Assert.Equal(1f, panel.transform.position.y);
 		Assert.Equal("btn_show", toggle.GetComponent<UISprite>().spriteName);
 		Host.Tap(replay);
-		Host.Run(0.3f);
+		Host.Run(0.6f);
 		Assert.Equal(-1f, panel.transform.position.y);
 		Host.Tap(toggle);
-		Host.Run(0.3f);
-		Assert.Equal(-1f, panel.transform.position.y);
+		Host.Run(0.1f);
 		Assert.Equal("btn_hide", toggle.GetComponent<UISprite>().spriteName);
+		Host.Tap(toggle);
+		Host.Run(0.6f);
+		Assert.Equal(1f, panel.transform.position.y);
 	}
 
 	[Fact]

@@ -10,7 +10,10 @@ public abstract class World : IDisposable
 {
 	protected readonly string prefs = Path.GetTempFileName();
 
-	protected World()
+	protected World() { Restart(); }
+
+	// A new start of the game: the saved PlayerPrefs are read again.
+	protected void Restart()
 	{
 		Host.Reset(prefs);
 		singletonOBJ.exists = false;
