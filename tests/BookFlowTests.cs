@@ -182,7 +182,7 @@ public class BookFlowTests : World
 		Assert.Equal(0.5f, screen.GetComponent<UIPanel>().alpha, 3);
 		Host.Run(0.2f);
 		Assert.False(screen.activeSelf);
-		Host.Reset(prefs);
+		Restart();
 		Assert.Equal("true", PlayerPrefs.GetString("OBBLoaded"));
 	}
 

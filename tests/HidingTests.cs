@@ -26,6 +26,14 @@ public class HidingTests : World
 		Add<BoxCollider2D>(Go(tag, x, y, tag), c => { c.isTrigger = true; c.size = new Vector2(size, size); });
 	}
 
+	// Caio, held to the right from x 0, walks towards a block at x.
+	void WalkRightTowards(bool firstVersion, string block, float x)
+	{
+		Scene(firstVersion, 0f);
+		Block(block, x, 0f, 0.2f);
+		Host.SetAxis("Horizontal", 1);
+	}
+
 	void AssertFacing(string side, int w, int collider)
 	{
 		Assert.Equal("P13_caio_head_" + side, caio.GetComponent<UISprite>().spriteName);
@@ -36,9 +44,7 @@ public class HidingTests : World
 	[Fact]
 	public void KeysWalkCaioIntoTheWinBlock()
 	{
-		Scene(false, 0f);
-		Block("BlockWin", 0.6f, 0f, 0.2f);
-		Host.SetAxis("Horizontal", 1);
+		WalkRightTowards(false, "BlockWin", 0.6f);
 		Host.Run(0.5f);
 		AssertFacing("right", 121, 1);
 		Assert.False(win.activeSelf);
@@ -71,16 +77,12 @@ public class HidingTests : World
 	[Fact]
 	public void FirstVersionWinsAndLosesThroughCaiosTriggers()
 	{
-		Scene(true, 0f);
-		Block("BlockWin", 0.6f, 0f, 0.2f);
-		Host.SetAxis("Horizontal", 1);
+		WalkRightTowards(true, "BlockWin", 0.6f);
 		Host.Run(1f);
 		Assert.True(win.activeSelf);
 
-		Host.Reset(prefs);
-		Scene(true, 0f);
-		Block("BlockVisible", 0.4f, 0f, 0.2f);
-		Host.SetAxis("Horizontal", 1);
+		Restart();
+		WalkRightTowards(true, "BlockVisible", 0.4f);
 		Host.Run(0.5f);
 		Assert.True(lose.activeSelf);
 	}
