@@ -219,7 +219,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 		CheckTime ();
 		
 		// A press moves the animal only for about 0.1 s. Every frame schedules GetCount, and the
-		// first call to run clears isMove. Later calls find isCount false and do nothing.
+		// first call to run clears isMove and cancels the later calls.
 		if (isMove) 
 		{
 			if (Direction == Directions.Right) 
@@ -308,7 +308,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 			isCount = true;
 			
 			// Called again on every frame while moving. Only the first call to run has an effect,
-			// because StopMove clears isCount.
+			// because StopMove cancels the others.
 			Invoke ("GetCount", 0.1f);
 		}
 	}
@@ -338,6 +338,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 	{
 		isMove = false;
 		isCount = false;
+		CancelInvoke ("GetCount");
 	}
 
 	//SWITCH THE LEAD ANIMAL

@@ -185,8 +185,8 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 		
 		CheckTime ();
 		
-		// A press moves the animal for about 0.1 s. The first queued GetCount clears isMove, and
-		// later calls find isCount false and do nothing.
+		// A press moves the animal for about 0.1 s. The first queued GetCount clears isMove and
+		// cancels the later calls.
 		if (isMove) 
 		{
 			MoveObject(BearGorilla,Direction);
@@ -216,6 +216,7 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 	{
 		isMove = false;
 		isCount = false;
+		CancelInvoke ("GetCount");
 	}
 
 	//MOVE OBJECT

@@ -78,8 +78,10 @@ public class GAMEMANAGER_5V2 : MonoBehaviour
 				face.GetComponent<UISprite>().spriteName = "P14_caio_face_state_neutral";
 				onCaio[count].GetComponent<SpriteRenderer>().sprite = maskFinal;
 			}
-			// Piece 7 is the last; count stays at 7 so later drags still index a valid slot.
+			// Piece 7 is the last; count stays at 7 and the drag collider goes off, so no later drag
+			// reaches the worn piece or wins again.
 			if(count == 7){
+				GetComponent<BoxCollider>().enabled = false;
 				Invoke("gameWin",1.5f);
 			}
 			else{

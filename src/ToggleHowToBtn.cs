@@ -18,8 +18,9 @@ public class ToggleHowToBtn : MonoBehaviour
 		string tagName = "HowTo" + btnNum;
 		
 		// Panels are hidden only while the object tagged "HowTo" plus btnNum, e.g. "HowTo2", is
-		// active.
-		if (GameObject.FindGameObjectWithTag(tagName).activeSelf)
+		// active; the tag lookup finds no inactive object.
+		GameObject howTo = GameObject.FindGameObjectWithTag(tagName);
+		if (howTo != null && howTo.activeSelf)
 		{
 			Debug.Log("Active");
 			

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -68,8 +69,11 @@ public class PanelTests : World
 	{
 		GameObject howTo = Go("howTo", tag: "HowTo2", active: false), other = Go("other"), button = Go("button");
 		Add<ToggleHowToBtn>(button, c => { c.btnNum = 2; c.hideOBJS = new[] { other }; });
+		StringWriter log = new StringWriter();
+		System.Console.SetOut(log);
 		Host.Tap(button);
 		Assert.True(other.activeSelf);
+		Assert.DoesNotContain("Exception", log.ToString());
 		howTo.SetActive(true);
 		Host.Tap(button);
 		Assert.False(other.activeSelf);

@@ -118,10 +118,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour m in Behaviours()) if (!m.started && Live(m)) { m.started = true; Call(m, "Start", null); }
 			foreach (MonoBehaviour m in Behaviours()) if (m.started && Live(m)) Call(m, "Update", null);
 			foreach (var i in invokes.Where(i => i.due <= time + 1e-5).OrderBy(i => i.due).ToList())
-			{
-				invokes.Remove(i);
-				if (!i.who.destroyed) Call(i.who, i.method, null);
-			}
+				if (invokes.Remove(i) && !i.who.destroyed) Call(i.who, i.method, null);
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; coroutines.Remove(c); }
@@ -185,6 +182,7 @@ namespace UnityEngine
 		}
 
 		internal static void Invoke(MonoBehaviour m, string method, float delay) { invokes.Add((m, method, time + (double)delay)); }
+		internal static void CancelInvoke(MonoBehaviour m, string method) { invokes.RemoveAll(i => i.who == m && i.method == method); }
 
 		internal static Coroutine StartCoroutine(MonoBehaviour m, IEnumerator routine)
 		{

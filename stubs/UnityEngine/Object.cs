@@ -112,6 +112,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 	}
 
