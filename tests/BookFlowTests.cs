@@ -149,8 +149,7 @@ public class BookFlowTests : World
 		Object.Destroy(kept.gameObject);
 		Host.RegisterLevel("c", () => Add<EveryScene>(Go("every")));
 		Host.LoadLevel("c");
-		StringWriter log = new StringWriter();
-		System.Console.SetOut(log);
+		StringWriter log = Printed();
 		Host.Run(0.1f);
 		Assert.DoesNotContain("Exception", log.ToString());
 	}

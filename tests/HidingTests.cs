@@ -112,8 +112,7 @@ public class HidingTests : World
 		GameObject g = Go("u");
 		Add<BoxCollider>(g);
 		Add<GAMEMANAGER_u>(g);
-		StringWriter log = new StringWriter();
-		System.Console.SetOut(log);
+		StringWriter log = Printed();
 		Host.Tap(Px(0.2f, 0.2f));
 		Assert.Contains("Clicked", log.ToString());
 	}

@@ -69,8 +69,7 @@ public class PanelTests : World
 	{
 		GameObject howTo = Go("howTo", tag: "HowTo2", active: false), other = Go("other"), button = Go("button");
 		Add<ToggleHowToBtn>(button, c => { c.btnNum = 2; c.hideOBJS = new[] { other }; });
-		StringWriter log = new StringWriter();
-		System.Console.SetOut(log);
+		StringWriter log = Printed();
 		Host.Tap(button);
 		Assert.True(other.activeSelf);
 		Assert.DoesNotContain("Exception", log.ToString());

@@ -55,5 +55,13 @@ public abstract class World : IDisposable
 		return Add<UISprite>(g, s => { s.spriteName = name; s.atlas = a; });
 	}
 
+	// What the engine prints from here on: Debug.Log, and the exceptions that messages throw.
+	protected static StringWriter Printed()
+	{
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		return log;
+	}
+
 	protected static Vector2 Px(float x, float y) { return Host.ToScreen(new Vector3(x, y, 0)); }
 }

@@ -26,7 +26,7 @@ public class iTween : MonoBehaviour
 
 	public static void Stop(GameObject target)
 	{
-		foreach (iTween t in target.GetComponents<iTween>()) { t.enabled = false; Destroy(t); }
+		foreach (iTween t in target.GetComponents<iTween>()) t.End();
 	}
 
 	static void Launch(GameObject go, Hashtable args, bool scale, string key)
@@ -48,13 +48,16 @@ public class iTween : MonoBehaviour
 		if (!begun)
 		{
 			begun = true; from = scale ? transform.localScale : transform.position;
-			foreach (iTween o in GetComponents<iTween>()) if (o != this && o.begun && o.scale == scale) { o.enabled = false; Destroy(o); }
+			foreach (iTween o in GetComponents<iTween>()) if (o != this && o.begun && o.scale == scale) o.End();
 		}
 		float t = time <= 0f ? 1f : Mathf.Clamp((elapsed - delay) / time, 0f, 1f);
 		Vector3 v = t >= 1f ? target : from + (target - from) * Ease(t);
 		if (scale) transform.localScale = v; else transform.position = v;
-		if (t >= 1f) { enabled = false; Destroy(this); }
+		if (t >= 1f) End();
 	}
+
+	// Stops now: the component itself goes at the end of the frame.
+	void End() { enabled = false; Destroy(this); }
 
 	float Ease(float t)
 	{
