@@ -58,7 +58,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 
 	//Variables for the timer
 	public GameObject TimeFiller;
-	float tfxs; //x scale of the time bar
+	float timeFillerScaleX; //x scale of the time bar
 	float maxTimer; //Maximum time (in number of seconds)
 	/// <summary>
 	/// Set on every overlap found and never reset here, so it keeps the last smell touched.
@@ -89,7 +89,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 	/// <summary>
 	/// One entry per arrow press, indexed by dirCount. The array has a fixed 1000 slots.
 	/// </summary>
-	string[] getDir = new string[1000]; //Directions of the moves made
+	string[] moveDirs = new string[1000]; //Directions of the moves made
 
 	float speed = 0.015f;
 	
@@ -118,7 +118,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 		
 		// Keeps the full-time width of the time bar, so CheckTime can scale it down from this
 		// value.
-		tfxs = TimeFiller.transform.localScale.x;
+		timeFillerScaleX = TimeFiller.transform.localScale.x;
 		
 		maxTimer = 90f;
 		
@@ -149,8 +149,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 	{
 		Direction = Directions.Right;
 		SetButtons();
-		UIButton buttonr = ButtonR.GetComponent<UIButton>();
-		buttonr.normalSprite = "P8_arrow_right";
+		ButtonR.GetComponent<UIButton>().normalSprite = "P8_arrow_right";
 		
 		isMove = true;
 		// Allows at most one lead switch per press, even though Update repeats the reversal check
@@ -163,8 +162,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 	{
 		Direction = Directions.Left;
 		SetButtons();
-		UIButton buttonl = ButtonL.GetComponent<UIButton>();
-		buttonl.normalSprite = "P8_arrow_left";
+		ButtonL.GetComponent<UIButton>().normalSprite = "P8_arrow_left";
 		
 		isMove = true;
 		isLeadCheck = true;
@@ -175,8 +173,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 	{
 		Direction = Directions.Up;
 		SetButtons();
-		UIButton buttonu = ButtonU.GetComponent<UIButton>();
-		buttonu.normalSprite = "P8_arrow_up";
+		ButtonU.GetComponent<UIButton>().normalSprite = "P8_arrow_up";
 		
 		isMove = true;
 		isLeadCheck = true;
@@ -187,8 +184,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 	{
 		Direction = Directions.Down;
 		SetButtons();
-		UIButton buttond = ButtonD.GetComponent<UIButton>();
-		buttond.normalSprite = "P8_arrow_down";
+		ButtonD.GetComponent<UIButton>().normalSprite = "P8_arrow_down";
 		
 		isMove = true;
 		isLeadCheck = true;
@@ -197,17 +193,13 @@ public class GAMEMANAGER_3 : MonoBehaviour
 	//SET BUTTON SPRITES
 	public void SetButtons()
 	{
-		UIButton buttonr = ButtonR.GetComponent<UIButton>();
-		buttonr.normalSprite = "P8_arrow_right_container";
+		ButtonR.GetComponent<UIButton>().normalSprite = "P8_arrow_right_container";
 		
-		UIButton buttonl = ButtonL.GetComponent<UIButton>();
-		buttonl.normalSprite = "P8_arrow_left_container";
+		ButtonL.GetComponent<UIButton>().normalSprite = "P8_arrow_left_container";
 		
-		UIButton buttonu = ButtonU.GetComponent<UIButton>();
-		buttonu.normalSprite = "P8_arrow_up_container";
+		ButtonU.GetComponent<UIButton>().normalSprite = "P8_arrow_up_container";
 		
-		UIButton buttond = ButtonD.GetComponent<UIButton>();
-		buttond.normalSprite = "P8_arrow_down_container";
+		ButtonD.GetComponent<UIButton>().normalSprite = "P8_arrow_down_container";
 	}
 	 
 	// Update is called once per frame
@@ -241,24 +233,24 @@ public class GAMEMANAGER_3 : MonoBehaviour
 
 			// Written on every frame of the move, but to the same slot, because dirCount only
 			// advances in GetCount.
-			getDir [dirCount] = dirName;
+			moveDirs [dirCount] = dirName;
 
 			//SWITCH THE LEAD WHEN THE DIRECTION IS REVERSED
 			if (dirCount > 0) 
 			{
-				if (getDir [dirCount - 1] == "Up" && getDir [dirCount] == "Down") 
+				if (moveDirs [dirCount - 1] == "Up" && moveDirs [dirCount] == "Down") 
 				{
 					SwitchLead ();
 				}
-				if (getDir [dirCount - 1] == "Down" && getDir [dirCount] == "Up") 
+				if (moveDirs [dirCount - 1] == "Down" && moveDirs [dirCount] == "Up") 
 				{
 					SwitchLead ();
 				}
-				if (getDir [dirCount - 1] == "Right" && getDir [dirCount] == "Left") 
+				if (moveDirs [dirCount - 1] == "Right" && moveDirs [dirCount] == "Left") 
 				{
 					SwitchLead ();
 				}
-				if (getDir [dirCount - 1] == "Left" && getDir [dirCount] == "Right") 
+				if (moveDirs [dirCount - 1] == "Left" && moveDirs [dirCount] == "Right") 
 				{
 					SwitchLead ();
 				}
@@ -323,7 +315,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 
 			if (dirCount > 0) 
 			{
-				Debug.Log ("Directions:" + getDir [dirCount - 1] + ", " + getDir [dirCount]);
+				Debug.Log ("Directions:" + moveDirs [dirCount - 1] + ", " + moveDirs [dirCount]);
 			}
 
 			dirCount++;
@@ -396,8 +388,7 @@ public class GAMEMANAGER_3 : MonoBehaviour
 		int texY = (int) ((y + dy)*360f + 360f);
 		texY = texY * 800 / 720;
 		
-		Color c = new Color ();
-		c = tex2d.GetPixel (texX, texY);
+		Color c = tex2d.GetPixel (texX, texY);
 		
 		//move object unless the pixel is white
 		if (c.r < 0.9 || c.g < 0.9 || c.b < 0.9) 
@@ -420,8 +411,8 @@ public class GAMEMANAGER_3 : MonoBehaviour
 		//CHECK TIME FILLER
 		Vector3 tfScale = TimeFiller.transform.localScale;
 		// Shrinks the bar in step with the time left. For example, at 45 of 90 s the width is half
-		// of tfxs. Bad-smell penalties shrink it at once.
-		tfScale.x = tfxs * (maxTimer - timer) / maxTimer;
+		// of timeFillerScaleX. Bad-smell penalties shrink it at once.
+		tfScale.x = timeFillerScaleX * (maxTimer - timer) / maxTimer;
 		TimeFiller.transform.localScale = tfScale;
 		
 		//COUNTDOWN

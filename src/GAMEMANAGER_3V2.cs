@@ -53,7 +53,7 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 
 	//TIMER
 	public GameObject TimeFiller;
-	float tfxs;
+	float timeFillerScaleX;
 	float maxTimer;
 
 	/// <summary>
@@ -94,7 +94,7 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 		
 		Direction = Directions.Stop;
 		
-		tfxs = TimeFiller.transform.localScale.x;
+		timeFillerScaleX = TimeFiller.transform.localScale.x;
 		
 		maxTimer = 90f;
 
@@ -121,8 +121,7 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 	{
 		Direction = Directions.Right;
 		SetButtons();
-		UIButton buttonr = ButtonR.GetComponent<UIButton>();
-		buttonr.normalSprite = "P8_arrow_right";
+		ButtonR.GetComponent<UIButton>().normalSprite = "P8_arrow_right";
 		
 		isMove = true;
 	}
@@ -132,8 +131,7 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 	{
 		Direction = Directions.Left;
 		SetButtons();
-		UIButton buttonl = ButtonL.GetComponent<UIButton>();
-		buttonl.normalSprite = "P8_arrow_left";
+		ButtonL.GetComponent<UIButton>().normalSprite = "P8_arrow_left";
 		
 		isMove = true;
 	}
@@ -143,8 +141,7 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 	{
 		Direction = Directions.Up;
 		SetButtons();
-		UIButton buttonu = ButtonU.GetComponent<UIButton>();
-		buttonu.normalSprite = "P8_arrow_up";
+		ButtonU.GetComponent<UIButton>().normalSprite = "P8_arrow_up";
 		
 		isMove = true;
 	}
@@ -154,8 +151,7 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 	{
 		Direction = Directions.Down;
 		SetButtons();
-		UIButton buttond = ButtonD.GetComponent<UIButton>();
-		buttond.normalSprite = "P8_arrow_down";
+		ButtonD.GetComponent<UIButton>().normalSprite = "P8_arrow_down";
 		
 		isMove = true;
 	}
@@ -163,17 +159,13 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 	//SET BUTTON SPRITES
 	public void SetButtons()
 	{
-		UIButton buttonr = ButtonR.GetComponent<UIButton>();
-		buttonr.normalSprite = "P8_arrow_right_container";
+		ButtonR.GetComponent<UIButton>().normalSprite = "P8_arrow_right_container";
 
-		UIButton buttonl = ButtonL.GetComponent<UIButton>();
-		buttonl.normalSprite = "P8_arrow_left_container";
+		ButtonL.GetComponent<UIButton>().normalSprite = "P8_arrow_left_container";
 
-		UIButton buttonu = ButtonU.GetComponent<UIButton>();
-		buttonu.normalSprite = "P8_arrow_up_container";
+		ButtonU.GetComponent<UIButton>().normalSprite = "P8_arrow_up_container";
 
-		UIButton buttond = ButtonD.GetComponent<UIButton>();
-		buttond.normalSprite = "P8_arrow_down_container";
+		ButtonD.GetComponent<UIButton>().normalSprite = "P8_arrow_down_container";
 
 	}
 	 
@@ -253,8 +245,7 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 		int texY = (int) ((y + dy)*360f + 360f);
 		texY = texY * 800 / 720;
 
-		Color c = new Color ();
-		c = tex2d.GetPixel (texX, texY);
+		Color c = tex2d.GetPixel (texX, texY);
 		
 		//move object unless the pixel is white
 		if (c.r < 0.9 || c.g < 0.9 || c.b < 0.9) 
@@ -269,9 +260,9 @@ public class GAMEMANAGER_3V2 : MonoBehaviour
 	{
 		//CHECK TIME FILLER
 		Vector3 tfScale = TimeFiller.transform.localScale;
-		// The bar width is tfxs times the fraction of time left. For example, at 60 of 90 s it is
-		// one third of tfxs.
-		tfScale.x = tfxs * (maxTimer - timer) / maxTimer;
+		// The bar width is timeFillerScaleX times the fraction of time left. For example, at 60 of
+		// 90 s it is one third of timeFillerScaleX.
+		tfScale.x = timeFillerScaleX * (maxTimer - timer) / maxTimer;
 		TimeFiller.transform.localScale = tfScale;
 		
 		//COUNTDOWN
