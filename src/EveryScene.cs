@@ -6,12 +6,11 @@ public class EveryScene : MonoBehaviour {
 	void Start () 
 	{	
 		// find loading obj
-		GameObject _diff;
-		_diff = GameObject.FindGameObjectWithTag("loadingOBJ");
+		GameObject loadingOBJ = GameObject.FindGameObjectWithTag("loadingOBJ");
 		// Not every scene has the loading object, so a missing one is skipped.
-		if(_diff != null)
+		if(loadingOBJ != null)
 		{
-			_diff.GetComponent<singletonOBJ>().disableLoadingOBJ();
+			loadingOBJ.GetComponent<singletonOBJ>().disableLoadingOBJ();
 		}
 	}
 	

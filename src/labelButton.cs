@@ -39,10 +39,10 @@ public class labelButton : MonoBehaviour
 			Vector2 mousePos = Input.mousePosition;
 
 			// Get a world position for it
-			Vector3 wordPos = cam.ScreenToWorldPoint(mousePos);
+			Vector3 worldPos = cam.ScreenToWorldPoint(mousePos);
 
 			// Get the specific word clicked on
-			string wordClicked = myTextLabel.GetWordAtPosition(wordPos);
+			string wordClicked = myTextLabel.GetWordAtPosition(worldPos);
 	
 			// If the correct word was found, enable the object
 			if (wordClicked != null && wordClicked.Equals(textToCheck))
