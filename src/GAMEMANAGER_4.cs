@@ -120,8 +120,8 @@ public class GAMEMANAGER_4 : MonoBehaviour {
 		if (Input.gyro.enabled)
 		{
 			// grab the orientation
-			float horiz = (Input.gyro.attitude.x);
-			float vert = (Input.gyro.attitude.y);
+			float horiz = Input.gyro.attitude.x;
+			float vert = Input.gyro.attitude.y;
 			
 			// Swaps the two attitude axes to suit how the device is held.
 			if (changeOrientation)

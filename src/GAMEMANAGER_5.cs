@@ -25,10 +25,10 @@ public class GAMEMANAGER_5 : MonoBehaviour
 	public bool[] done = new bool[9];
 	
 	string[] names = {"shirt","pants","left", "right", "mask", "cape","gun", "bp1","bp2"};
-	string[] fnames = {"P14_onfloor_top", "P14_onfloor_pants", "P14_onfloor_boot_left", "P14_onfloor_boot_right", "P14_onfloor_mask","P14_onfloor_cape","P14_onfloor_gun","P14_onfloor_backpack","bp2_not_needed"};
-	string[] fnames2 = {"P14_dragdrop_top", "P14_dragdrop_pants", "P14_dragdrop_boot_left", "P14_dragdrop_boot_right", "P14_dragdrop_mask_state_skeptical","P14_dragdrop_cape","P14_dragdrop_gun","P14_dragdrop_backpack","P14_dragdrop_backpack_straps"};
+	string[] onfloorNames = {"P14_onfloor_top", "P14_onfloor_pants", "P14_onfloor_boot_left", "P14_onfloor_boot_right", "P14_onfloor_mask","P14_onfloor_cape","P14_onfloor_gun","P14_onfloor_backpack","bp2_not_needed"};
+	string[] dragdropNames = {"P14_dragdrop_top", "P14_dragdrop_pants", "P14_dragdrop_boot_left", "P14_dragdrop_boot_right", "P14_dragdrop_mask_state_skeptical","P14_dragdrop_cape","P14_dragdrop_gun","P14_dragdrop_backpack","P14_dragdrop_backpack_straps"};
 	
-	GameObject[] cparts = new GameObject[9];
+	GameObject[] coveredParts = new GameObject[9];
 
 	// Use this for initialization
 	void Start () 
@@ -40,12 +40,12 @@ public class GAMEMANAGER_5 : MonoBehaviour
 			done[i] = false;
 		
 		for(int i = 0; i < 9; i++)
-			cparts[i] = null;
+			coveredParts[i] = null;
 		
 		// Only parts 0, 1 and 4 replace a base piece that must be hidden when worn.
-		cparts[0] = undershirt;
-		cparts[1] = shorts;
-		cparts[4] = hair;
+		coveredParts[0] = undershirt;
+		coveredParts[1] = shorts;
+		coveredParts[4] = hair;
 	}
 	
 	// Update is called once per frame
@@ -65,11 +65,10 @@ public class GAMEMANAGER_5 : MonoBehaviour
 				parts[ActivePart].transform.Translate(tpos - itempos);
 				parts[ActivePart].SetActive(true);
 				parts[ActivePart].GetComponent<Rigidbody2D>().isKinematic = true;
-				if(cparts[ActivePart] != null)
-					cparts[ActivePart].SetActive(false);
+				if(coveredParts[ActivePart] != null)
+					coveredParts[ActivePart].SetActive(false);
 				
-				UISprite part = parts[ActivePart].GetComponentInChildren<UISprite>();
-				part.spriteName = fnames2[ActivePart];
+				parts[ActivePart].GetComponentInChildren<UISprite>().spriteName = dragdropNames[ActivePart];
 				// back_pack needs backpack_straps
 				if(ActivePart == 7)
 					parts[ActivePart+1].SetActive(true);
@@ -80,7 +79,7 @@ public class GAMEMANAGER_5 : MonoBehaviour
 				if(ActivePart == 8)
 				{
 					winScreen.SetActive(true);
-					this.part.SetActive(false);
+					part.SetActive(false);
 					face.GetComponent<UISprite>().spriteName = "P14_caio_face_state_neutral";
 					GameObject Mask = parts[4].transform.FindChild("Mask").gameObject;
 					Mask.GetComponent<UISprite>().spriteName = "P14_dragdrop_mask_state_neutral";

@@ -39,21 +39,16 @@ public class GAMEMANAGER_5V2 : MonoBehaviour
 	
 	void OnMouseDrag()
 	{
-		Vector3 screenPos;
-		screenPos = new Vector3();
+		Vector3 screenPos = new Vector3();
 		screenPos.x = Input.mousePosition.x;
-		screenPos.z = Input.mousePosition.z;
-		// z is the distance from the camera, so ScreenToWorldPoint lands on the piece's plane; the
-		// earlier z assignment is overwritten.
+		// z is the distance from the camera, so ScreenToWorldPoint lands on the piece's plane.
 		screenPos.z = transform.position.z - Camera.main.transform.position.z;
 		screenPos.y = Input.mousePosition.y;
 		Vector3 worldPos = Camera.main.ScreenToWorldPoint(screenPos);
-		GameObject currentPiece = onfloor[count];
-		Transform oFTransform = currentPiece.transform;
 		GetComponent<BoxCollider>().transform.position = worldPos;
-		oFTransform.position = worldPos;
+		onfloor[count].transform.position = worldPos;
 		
-		if((bool)onfloor[count].GetComponent<TweenAlpha>()){
+		if(onfloor[count].GetComponent<TweenAlpha>()){
 			onfloor[count].GetComponent<TweenAlpha>().from = 1.0f;
 			onfloor[count].GetComponent<TweenAlpha>().to = 1.0f;
 			onfloor[count].GetComponent<TweenAlpha>().style = UITweener.Style.Once;

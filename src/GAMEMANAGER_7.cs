@@ -63,15 +63,9 @@ public class GAMEMANAGER_7 : MonoBehaviour {
 			GetComponent<BoxCollider>().transform.position = Camera.main.ScreenToWorldPoint(mousePos);
 			GetComponent<BoxCollider>().size = new Vector3 (.2f, .2f, 1f);
 
-			GameObject success;
-			
-			float x = this.transform.position.x;
-			float y = this.transform.position.y;
-			float z = this.transform.position.z;
-			
 			if (GetComponent<BoxCollider>().bounds.Intersects(TurtleSpot[count].GetComponent<BoxCollider>().bounds)) {
 				Debug.Log("Hiding spot found");	
-				success = Instantiate(locSuccess, new Vector3(x, y, z), Quaternion.identity) as GameObject;
+				GameObject success = Instantiate(locSuccess, transform.position, Quaternion.identity) as GameObject;
 				success.transform.parent = Parent.transform;
 				
 				hidingCount--;
@@ -91,9 +85,7 @@ public class GAMEMANAGER_7 : MonoBehaviour {
 			}
 			else {
 				Debug.Log("Wrong hiding spot");
-				GameObject fail;
-				
-				fail = Instantiate(locFail, new Vector3(x, y, z), Quaternion.identity) as GameObject;
+				GameObject fail = Instantiate(locFail, transform.position, Quaternion.identity) as GameObject;
 				fail.transform.parent = Parent.transform;
 				
 				UpdateLife ();
