@@ -52,24 +52,20 @@ public class GAMEMANAGER_6 : MonoBehaviour {
 	{
 		if(!isEnd){
 
-			Vector3 screenPos;
-			screenPos = new Vector3();
+			Vector3 screenPos = new Vector3();
 			screenPos.x = Input.mousePosition.x;
-			screenPos.z = Input.mousePosition.z;
 			screenPos.z = transform.position.z - Camera.main.transform.position.z;
 			// A world y is stored in a screen coordinate here, so the projected y is not used; the
 			// gun keeps startPosY.
 			screenPos.y = startPosY;
 			Vector3 worldPos = Camera.main.ScreenToWorldPoint(screenPos);
 			
-			float worldPosX = worldPos.x;
 			// Movement is limited between the boundary object's x and its negation, so the
 			// boundary must sit at positive x.
-			float gunPosX = Mathf.Clamp(worldPosX, -boundary.GetComponent<BoxCollider>().transform.position.x, boundary.GetComponent<BoxCollider>().transform.position.x);
-			Transform gunTransform = Gun.transform;
+			float gunPosX = Mathf.Clamp(worldPos.x, -boundary.GetComponent<BoxCollider>().transform.position.x, boundary.GetComponent<BoxCollider>().transform.position.x);
 			Vector3 gunPos = new Vector3(gunPosX, startPosY, worldPos.z);
 			GetComponent<BoxCollider>().transform.position = gunPos;
-			gunTransform.position = gunPos;
+			Gun.transform.position = gunPos;
 		}
 		
 	}
@@ -124,21 +120,21 @@ public class GAMEMANAGER_6 : MonoBehaviour {
 	public void GunClick()
 	{
 		if(bulletAvailable){
-			float bear_x, bear_y;
+			float animalX, animalY;
 			float distX;
 			bool lastChance = false;
 			
 			// Get Bear coordinates
-			bear_x = Bear.transform.position.x;
-			bear_y = Bear.transform.position.y;
+			animalX = Bear.transform.position.x;
+			animalY = Bear.transform.position.y;
 			
 			// Bear last chance to survive
-			if((bear_x > 0.35f && bear_x < 0.55f && bear_y < 0.1f && bear_y > 0) || (bear_x > 1)){
+			if((animalX > 0.35f && animalX < 0.55f && animalY < 0.1f && animalY > 0) || (animalX > 1)){
 				lastChance = true;
 			}
 				
 			// Check if x coordinates are close enough
-			distX = (Gun.transform.position.x - bear_x) * (Gun.transform.position.x - bear_x);
+			distX = (Gun.transform.position.x - animalX) * (Gun.transform.position.x - animalX);
 			
 			// One shot can hit at most one animal; the bear is tried first and the gorilla only if
 			// the bear is missed.
@@ -167,16 +163,16 @@ public class GAMEMANAGER_6 : MonoBehaviour {
 				lastChance = false;
 				
 				// Get Gorilla coordinates
-				bear_x = Gorilla.transform.position.x;
-				bear_y = Gorilla.transform.position.y;
+				animalX = Gorilla.transform.position.x;
+				animalY = Gorilla.transform.position.y;
 
 				// Gorilla last chance to survive
-				if((bear_x < -0.65f && bear_x > -0.95f && bear_y < 0.6f && bear_y > 0.45f) || (bear_x < -1.1)){
+				if((animalX < -0.65f && animalX > -0.95f && animalY < 0.6f && animalY > 0.45f) || (animalX < -1.1)){
 					lastChance = true;
 				}
 				
 				// Check if x coordinates are close enough
-				distX = (Gun.transform.position.x - bear_x) * (Gun.transform.position.x - bear_x);
+				distX = (Gun.transform.position.x - animalX) * (Gun.transform.position.x - animalX);
 				
 				if(distX < 0.05f && !lastChance)
 				{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Two animals grow toward the player. A hit only counts when the shot's current depth matches the
@@ -60,11 +59,10 @@ public class GAMEMANAGER_6V2 : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		UIWidget GorillaWidget = Gorilla.GetComponent<UIWidget>();
 		int initialDepth = depth[0];
 
 		Bear.GetComponent<UIWidget>().depth = initialDepth;
-		GorillaWidget.depth = initialDepth;
+		Gorilla.GetComponent<UIWidget>().depth = initialDepth;
 
 		// This keeps this object's collider over the gun so clicks and drags land here.
 		GetComponent<BoxCollider>().transform.position = Gun.GetComponent<BoxCollider>().transform.position;
@@ -97,18 +95,15 @@ public class GAMEMANAGER_6V2 : MonoBehaviour {
 
 	void OnMouseDrag() {
 		if(!isEnd){
-			Vector3 mousePos = Input.mousePosition;
-			mousePos = new Vector3();
+			Vector3 mousePos = new Vector3();
 			mousePos.x = Input.mousePosition.x;
-			mousePos.z = Input.mousePosition.z;
 			mousePos.z = this.transform.position.z - Camera.main.transform.position.z;
 			mousePos.y = gunPosY;
 			float xPos = Camera.main.ScreenToWorldPoint(mousePos).x; 
 			// Boundary1 must lie left of Boundary2 for the clamp to hold.
 			xPos = Mathf.Clamp(xPos, Boundary1.GetComponent<BoxCollider>().transform.position.x, Boundary2.GetComponent<BoxCollider>().transform.position.x);
 			
-			Transform gun = Gun.transform;
-			gun.position = new Vector3(xPos, gunPosY, Camera.main.ScreenToWorldPoint(mousePos).z);
+			Gun.transform.position = new Vector3(xPos, gunPosY, Camera.main.ScreenToWorldPoint(mousePos).z);
 			GetComponent<BoxCollider>().transform.position = new Vector3(xPos, gunPosY, Camera.main.ScreenToWorldPoint(mousePos).z);
 		}
 	}
@@ -206,16 +201,15 @@ public class GAMEMANAGER_6V2 : MonoBehaviour {
 
 	void InstantiateCollision(int colliderID){
 		collision.Play ();
-		GameObject Collision;
 		
 		// The splash is the glue's size divided by 2 to 3.25, e.g. glue 1.2 over 2.5 gives 0.48.
-		float scale = UnityEngine.Random.Range(2f, 3.25f);
+		float scale = Random.Range(2f, 3.25f);
 		
 		float scaleX = Glue.transform.localScale.x / scale;
 		float scaleY = Glue.transform.localScale.y / scale;
 		float scaleZ = Glue.transform.localScale.z;
 		
-		float centerPos = 360;
+		float pixelsPerUnit = 360;
 		
 		if (isBear){
 			if(!BearGlue.activeSelf){
@@ -236,17 +230,17 @@ public class GAMEMANAGER_6V2 : MonoBehaviour {
 		else {
 			// The collider's local bounds are divided by 360. With center.x 0 and size.x 200, x
 			// falls between about -0.28 and 0.25, the right edge trimmed by 10.
-			float xPos = UnityEngine.Random.Range((surroundings[colliderID].center.x - surroundings[colliderID].size.x / 2f) / centerPos, (surroundings[colliderID].center.x + surroundings[colliderID].size.x / 2f - 10) / centerPos);
-			float yPos = UnityEngine.Random.Range((surroundings[colliderID].center.y - surroundings[colliderID].size.y / 2f) / centerPos, (surroundings[colliderID].center.y + surroundings[colliderID].size.y / 2f) / centerPos);
+			float xPos = Random.Range((surroundings[colliderID].center.x - surroundings[colliderID].size.x / 2f) / pixelsPerUnit, (surroundings[colliderID].center.x + surroundings[colliderID].size.x / 2f - 10) / pixelsPerUnit);
+			float yPos = Random.Range((surroundings[colliderID].center.y - surroundings[colliderID].size.y / 2f) / pixelsPerUnit, (surroundings[colliderID].center.y + surroundings[colliderID].size.y / 2f) / pixelsPerUnit);
 			
 			// rotation.z is a quaternion component between -1 and 1, so the tilt is at most one
 			// degree.
-			Quaternion rotation = Quaternion.Euler(0, 0, UnityEngine.Random.rotation.z);
+			Quaternion rotation = Quaternion.Euler(0, 0, Random.rotation.z);
 			CollisionSpawn.position = new Vector3(xPos, yPos, Glue.transform.position.z);
-			Collision = Instantiate(CollisionObj, CollisionSpawn.position, rotation) as GameObject;
-			Collision.transform.parent = Parent.transform;
-			Collision.transform.localScale = new Vector3(scaleX, scaleY, scaleZ);
-			Collision.GetComponentInChildren<SpriteRenderer>().sortingOrder = curDepth;
+			GameObject splash = Instantiate(CollisionObj, CollisionSpawn.position, rotation) as GameObject;
+			splash.transform.parent = Parent.transform;
+			splash.transform.localScale = new Vector3(scaleX, scaleY, scaleZ);
+			splash.GetComponentInChildren<SpriteRenderer>().sortingOrder = curDepth;
 		}
 		ResetBullet();
 	}
@@ -288,11 +282,11 @@ public class GAMEMANAGER_6V2 : MonoBehaviour {
 			float scalePosInc = 0.05f;
 			float scaleNegInc = 0.12f;
 
-			float ungluebleScale = 1.25f;
-			float[] depth3Bounds = new float[2]{1.10f,1.25f};
-			float[] depth5Bounds = new float[2]{0.79f,1.25f};
-			float[] depth7Bounds = new float[2]{0.65f,0.79f};
-			float[] depth9Bounds = new float[2]{0.20f,0.40f};
+			float unglueableScale = 1.25f;
+			float[] nearItemsBounds = new float[2]{1.10f,1.25f};
+			float[] depth7Bounds = new float[2]{0.79f,1.25f};
+			float[] depth5Bounds = new float[2]{0.65f,0.79f};
+			float[] depth3Bounds = new float[2]{0.20f,0.40f};
 
 			Glue.transform.Translate (new Vector3 (0, posInc, 0));
 			// The glue grows 0.05 per frame until its y passes the boundary's y divided by 3.25,
@@ -304,25 +298,25 @@ public class GAMEMANAGER_6V2 : MonoBehaviour {
 			}
 			Glue.transform.localScale = new Vector3 (bulletScale, bulletScale);
 			
-			Vector3 GluePos = Glue.GetComponent<Transform> ().localScale;
+			Vector3 glueScale = Glue.GetComponent<Transform> ().localScale;
 
-			if (GluePos.x > ungluebleScale)
+			if (glueScale.x > unglueableScale)
 				Glue.GetComponent<UISprite> ().spriteName = "P20_glue_state2_halfway";
 			
 			// Bounds are strict, and between bands collisionItems and curDepth keep their earlier
 			// values. Scale 1.10–1.25 checks surroundings 0–2, 0.65–0.79 gives depth 5 with items
 			// 3–4, and 0.20–0.40 gives depth 3 with items 5–6.
-			if (GluePos.x > depth3Bounds[0] && GluePos.x < depth3Bounds[1]){
+			if (glueScale.x > nearItemsBounds[0] && glueScale.x < nearItemsBounds[1]){
 				collisionItems = new int[3]{0,1,2};
 			}
-			if (GluePos.x > depth5Bounds[0] && GluePos.x < depth5Bounds[1]){
+			if (glueScale.x > depth7Bounds[0] && glueScale.x < depth7Bounds[1]){
 				curDepth = depth[2];
 			}
-			if (GluePos.x > depth7Bounds[0] && GluePos.x < depth7Bounds[1]){
+			if (glueScale.x > depth5Bounds[0] && glueScale.x < depth5Bounds[1]){
 				collisionItems = new int[2]{3,4};
 				curDepth = depth[1];
 			}
-			if (GluePos.x > depth9Bounds[0] && GluePos.x < depth9Bounds[1]){
+			if (glueScale.x > depth3Bounds[0] && glueScale.x < depth3Bounds[1]){
 				collisionItems = new int[2]{5,6};
 				curDepth = depth[0];
 			}
