@@ -40,12 +40,12 @@ public class ObjSpawners : MonoBehaviour {
 	public void spawnAnObject(){
 		// The int overload of Random.Range excludes its max, so indices stay in range; an empty
 		// array still throws.
-		GameObject temp = (GameObject)Instantiate (objectsToSpawn[Random.Range (0, objectsToSpawn.Length)], spawnPoints[Random.Range (0, spawnPoints.Length)].transform.position, Quaternion.identity);
-		temp.transform.parent = parentToSpanOBJ;
+		GameObject spawned = (GameObject)Instantiate (objectsToSpawn[Random.Range (0, objectsToSpawn.Length)], spawnPoints[Random.Range (0, spawnPoints.Length)].transform.position, Quaternion.identity);
+		spawned.transform.parent = parentToSpanOBJ;
 
 		float scale = Random.Range (scaleMin, scaleMax);
-		temp.transform.localScale = new Vector3 (scale, scale, scale);
+		spawned.transform.localScale = new Vector3 (scale, scale, scale);
 
-		temp.SetActive (true);
+		spawned.SetActive (true);
 	}
 }
